@@ -436,6 +436,11 @@ public class GUIInGame : MonoBehaviour
 			starTb2.SetActive (true) ; 
 			starTb3.SetActive (true) ; 
 			break ; 
+		default : 
+			starTb1.SetActive(false);
+			starTb2.SetActive (false) ; 
+			starTb3.SetActive (false) ; 
+			break ; 
 		}
 		yield return null;
 	}
