@@ -935,9 +935,9 @@ NGUITools.PlaySound(sound_Game3,true);
 	}
 	public void ReturnMapUp2(){
 		for(int i=1;i<COL-1;i++){
-					for(int j=Mathf.Abs((ROW-1)/2);j<ROW-1;j++){
+					for(int j=Mathf.Abs((ROW-1)/2+1);j<ROW-1;j++){
 						if(MAP[j][i]==-1){
-							for(int h=j;h>(ROW-1)/2;h--){
+							for(int h=j;h>(ROW-1)/2+1;h--){
 								Swap(new Vec2(h,i),new Vec2(h-1,i));
 							}	
 						}else{
