@@ -416,7 +416,7 @@ NGUITools.PlaySound(sound_Game3,true);
 		{
 			int pause;
 			for(int i=0;i<2;i++){
-				for(int j=1;j<15;j++){
+				for(int j=1;j<ROW+COL;j++){
 					pause=v.R+j*D[i];
 					if(pause<0 || pause>=ROW){
 						break;
@@ -435,7 +435,7 @@ NGUITools.PlaySound(sound_Game3,true);
 		{
 			int pause;
 			for(int i=0;i<2;i++){
-				for(int j=1;j<15;j++){
+				for(int j=1;j<ROW+COL;j++){
 					pause=v.C+j*D[i];
 					if(pause<0 || pause>=COL){
 						break;
@@ -456,7 +456,7 @@ NGUITools.PlaySound(sound_Game3,true);
 		{
 			int pause;
 			for(int i=0;i<2;i++){
-				for(int j=1;j<15;j++){
+				for(int j=1;j<ROW+COL;j++){
 					pause=v.C+j*D[i];
 					if(pause<0 || pause>=COL){
 						break;
@@ -479,7 +479,7 @@ NGUITools.PlaySound(sound_Game3,true);
 		{
 			int pause;
 			for(int i=0;i<2;i++){
-				for(int j=1;j<15;j++){
+				for(int j=1;j<ROW+COL;j++){
 					pause=v.R+j*D[i];
 					if(pause<0 || pause>=ROW){
 						break;
@@ -589,7 +589,7 @@ NGUITools.PlaySound(sound_Game3,true);
 			int rowpause;
 			int colpause;
 			for(int i=0;i<4;i++){
-				for(int j=1;j<15;j++){
+				for(int j=1;j<ROW+COL;j++){
 					rowpause=v.R+j*DY[i];
 					colpause=v.C+j*DX[i];
 					if(rowpause<0 || rowpause>=ROW || colpause<0 ||colpause>=COL){
@@ -625,7 +625,7 @@ NGUITools.PlaySound(sound_Game3,true);
 		{
 			int rowpause;
 			int colpause;
-			for(int j=1;j<15;j++){
+			for(int j=1;j<ROW+COL;j++){
 				// Here dx steps the row and dy the column.
 				rowpause=v.R+j*dx;
 				colpause=v.C+j*dy;

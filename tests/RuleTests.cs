@@ -27,6 +27,14 @@ public class RuleTests
 		Assert.Equal(points, path == null ? 0 : path.N);
 	}
 
+	[Fact]
+	public void PathAlongTheBorderOfTheWidestBoard()
+	{
+		Play.Load(new[] { "0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 0", "15 16 17 18 19 20 21 22 23 24 25 26 27 28 29 30" }, "3", "0");
+		Play.Board.POS1 = new Vec2(2, 1);
+		Assert.Equal(4, Play.Board.Checkpair1Only(Play.Board.POS1, new Vec2(2, 16))?.N);
+	}
+
 	static readonly string[] Gaps = { ". 0 1 2", "3 4 . 5", "6 . 7 8", "9 10 11 ." };
 
 	[Theory]
