@@ -18,7 +18,7 @@ public static class GameScene
 	// args: DIFFICULTY LEVEL [continue] [Key=value ...], as the menu would hand them on.
 	public static void Start(params string[] args)
 	{
-		foreach (GameObject go in Player.objects.ToArray()) UnityEngine.Object.Destroy(go);
+		Player.Unload();
 		Time.timeScale = 1;
 		Player.quit = Menu = false;
 		GUI_Menu.Difficulty = int.Parse(args[0]);
@@ -182,12 +182,11 @@ public static class GameScene
 
 	static bool Press(string button)
 	{
-		foreach (GameObject go in Player.objects.ToArray())
-			foreach (Component part in go.components.ToArray())
-				if (part is MonoBehaviour script && go.activeInHierarchy && script.GetType().GetMethod(button, Type.EmptyTypes) is MethodInfo method && method.DeclaringType != typeof(MonoBehaviour)) {
-					method.Invoke(script, null);
-					return true;
-				}
+		foreach (Component part in Player.Live())
+			if (part is MonoBehaviour script && script.GetType().GetMethod(button, Type.EmptyTypes) is MethodInfo method && method.DeclaringType != typeof(MonoBehaviour)) {
+				method.Invoke(script, null);
+				return true;
+			}
 		return false;
 	}
 

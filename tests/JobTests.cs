@@ -6,12 +6,12 @@ using Xunit;
 public class JobTests
 {
 	// 0 pair joined round the top border; 5 pair walled in; 13 pair joined along the bottom.
-	static readonly string[] Board1 = {
+	internal static readonly string[] Board1 = {
 		"0 1 . 0 3",
 		"4 5 6 5 7",
 		"8 9 10 11 12",
 		"13 14 15 16 13" };
-	static readonly string[] OnePair = { "0 0" };
+	internal static readonly string[] OnePair = { "0 0" };
 
 	[Fact]
 	public void BoardForADifficultyAndLevel()

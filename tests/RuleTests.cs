@@ -79,7 +79,7 @@ public class RuleTests
 	[InlineData(200, 3, 3)]
 	public void StarsByTime(int seconds, int stored, int stars)
 	{
-		Play.Load(new[] { "0 0" }, "2", "0", "TIME_SAVE=" + seconds, "StarLV20=" + stored);
+		Play.Load(JobTests.OnePair, "2", "0", "TIME_SAVE=" + seconds, "StarLV20=" + stored);
 		Play.Do("tap 1 1", "tap 1 2", "wait 4");
 		Assert.Equal(stars, PlayerPrefs.GetInt("StarLV20"));
 		Assert.Equal(seconds < 110, Play.Hud.Star3.activeSelf);
@@ -89,16 +89,14 @@ public class RuleTests
 	[Fact]
 	public void ItemsWithNoneLeft()
 	{
-		Play.Load(JobBoard, "2", "0");
+		Play.Load(JobTests.Board1, "2", "0");
 		string log = Play.Log("HintButton", "ChangeButton", "AddTime");
 		Assert.Equal(3, log.Split("sound Fail").Length - 1);
 		Assert.False(Play.Tile(1, 1).GetBool("Hint"));
-		Assert.Equal(JobBoard, Play.Rows());
+		Assert.Equal(JobTests.Board1, Play.Rows());
 		Assert.InRange(Play.Board.TimeGame, 3, 3.1f);
 		Assert.Equal(new[] { "0", "0", "0" }, new[] { Play.Hud.HintLabel.text, Play.Hud.ChangeLabel.text, Play.Hud.AddTimeLabel.text });
 	}
-
-	static readonly string[] JobBoard = { "0 1 . 0 3", "4 5 6 5 7", "8 9 10 11 12", "13 14 15 16 13" };
 
 	[Fact]
 	public void ItemChanceOnThreeStars()
@@ -106,7 +104,7 @@ public class RuleTests
 		int[] items = new int[4];
 		foreach (int difficulty in new[] { 1, 3 })
 			for (int seed = 0; seed < 12; seed++) {
-				Play.Load(new[] { "0 0" }, difficulty.ToString(), "0");
+				Play.Load(JobTests.OnePair, difficulty.ToString(), "0");
 				Random.InitState(seed);
 				Play.Do("tap 1 1", "tap 1 2", "wait 4");
 				if (Play.Hud.Item_WIN.gameObject.activeSelf) items[difficulty]++;
@@ -118,7 +116,7 @@ public class RuleTests
 	[Fact]
 	public void SavingAndContinuing()
 	{
-		Play.Load(JobBoard, "2", "0", "Life=0");
+		Play.Load(JobTests.Board1, "2", "0", "Life=0");
 		Assert.Equal(1, PlayerPrefs.GetInt("Life"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SAVE"));
 		Play.Do("tap 4 1", "tap 4 4", "PauseButton", "HomeButton1");

@@ -62,13 +62,15 @@ namespace UnityEngine
 		static void Repoint(Component c, Dictionary<Object, Object> map)
 		{
 			for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object copy))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					object value = f.GetValue(c);
+					if (value is Object o && map.TryGetValue(o, out Object copy))
 						f.SetValue(c, copy);
-					else if (f.GetValue(c) is Array array)
+					else if (value is Array array)
 						f.SetValue(c, array.Clone());
-					else if (f.GetValue(c) is ICollection collection)
+					else if (value is ICollection collection)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType, collection));
+				}
 		}
 
 		public static void Destroy(Object obj)

@@ -43,13 +43,24 @@ namespace UnityEngine
 			}
 		}
 
-		static List<Component> Live()
+		// Every component of the scene, in creation order.
+		static List<Component> All()
 		{
-			List<Component> live = new List<Component>();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-					if (c.Live) live.Add(c);
-			return live;
+			List<Component> all = new List<Component>();
+			foreach (GameObject go in objects) all.AddRange(go.components);
+			return all;
+		}
+
+		// The components that are enabled on an active object.
+		internal static List<Component> Live()
+		{
+			return All().FindAll(c => c.Live);
+		}
+
+		// Destroys every object of the scene; assets stay.
+		internal static void Unload()
+		{
+			foreach (GameObject go in objects.ToArray()) Object.Destroy(go);
 		}
 
 		public static void Frame()
@@ -57,12 +68,11 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = frameLength * Time.timeScale;
 			Time.now += Time.deltaTime;
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray()) {
-					bool live = c.Live;
-					if (live && !c.live) Send(c, "OnEnable");
-					c.live = live;
-				}
+			foreach (Component c in All()) {
+				bool live = c.Live;
+				if (live && !c.live) Send(c, "OnEnable");
+				c.live = live;
+			}
 			foreach (Component c in Live())
 				if (!c.started) {
 					c.started = true;
@@ -79,7 +89,7 @@ namespace UnityEngine
 			if (sceneToLoad >= 0) {
 				int index = sceneToLoad;
 				sceneToLoad = -1;
-				foreach (GameObject go in objects.ToArray()) Object.Destroy(go);
+				Unload();
 				sceneLoader(index);
 			}
 		}
