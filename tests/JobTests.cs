@@ -216,6 +216,8 @@ public class JobTests
 		Play.Do("wait 10", "ReplayButton");
 		Assert.NotSame(old, Play.Board);
 		Assert.InRange(Play.Board.TimeGame, 0, 1);
+		Assert.Contains("[LabelGroup] Level=level 1\n", GameScene.Show());
+		Assert.Equal(6 * 14, Play.Rows().Sum(row => row.Split(' ').Count(cell => cell != ".")));
 	}
 
 	[Fact]
@@ -369,6 +371,7 @@ public class JobTests
 		Play.Load(Board1, "2", "0");
 		Play.Board.timeRemove = 2;
 		Play.Do("tap 4 1", "tap 4 4");
+		Assert.Equal(3, Play.Count("line"));
 		Assert.All(Player.objects.Where(go => go.name == "line"), go => Assert.Equal("LineRenderer", go.GetComponent<LineRenderer>().sortingLayerName));
 	}
 

@@ -91,6 +91,8 @@ namespace UnityEngine
 				sceneToLoad = -1;
 				Unload();
 				sceneLoader(index);
+				// As in Unity, the new scene runs its first frame before it is drawn or gets input.
+				Frame();
 			}
 		}
 
