@@ -194,7 +194,7 @@ public class GUIInGame : MonoBehaviour
 					
 					LifeLabel.text = PlayerPrefs.GetInt ("Life").ToString();
 				}
-				else {
+				else if (!GameOverWindow.activeSelf) {
 					MainCamera.cullingMask = newMask;
 					BG_che.SetActive (true);
 						
@@ -559,6 +559,9 @@ public class GUIInGame : MonoBehaviour
 	}
 	
 	public void ReplayButton () {
+		// timeScale is restored first (the quit window sets it to 0), so the one-second
+		// WaitForSeconds in ReplayBtn can elapse and the new scene runs.
+		Time.timeScale = 1;
 		StartCoroutine ("ReplayBtn"); 
 		
 	}

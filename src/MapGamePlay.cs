@@ -692,7 +692,8 @@ NGUITools.PlaySound(sound_Game3,true);
 				for(int j=1;j<COL_input+1;j++){
 					Destroy(ITEM[i][j]);				}
 			}
-			SetStar(0,GUI_Menu.Difficulty,Level+1);
+			// Opens the next level's record at 0 stars, keeping any stars already earned there.
+			SetStar(PlayerPrefs.GetInt("StarLV"+GUI_Menu.Difficulty+""+(Level+1)),GUI_Menu.Difficulty,Level+1);
 			// Stars depend on elapsed time against the limit, e.g. with 180 s: under 90 s three
 			// stars, under 135 s two, otherwise one. A stored rating is only ever raised.
 			if(TimeGame<TimeMapGame/2){

@@ -40,10 +40,12 @@ public class TextViewEffect : MonoBehaviour {
 		 
 		gameObject.GetComponent<UILabel>().text = gameObject.GetComponent<UILabel>().text+" ";
 		TypeTextEffect.ResetToBeginning();
-		// Restores the start colour before removal; needs the TweenColor added when typing
+		// Restores the start colour before removal; the TweenColor is there only when typing
 		// finished.
+		if(gameObject.GetComponent<TweenColor>() != null){
 		gameObject.GetComponent<TweenColor>().ResetToBeginning() ; //reset màu
 		Destroy(gameObject.GetComponent<TweenColor>());
+		}
 		TimeCount = 0.0f; //reset timecount về 0 
 	}
 }

@@ -91,7 +91,7 @@ public class JobTests
 		Assert.True(Play.Board.GameWin);
 		Assert.Equal(1, Play.Board.Level);
 		Assert.Equal(3, PlayerPrefs.GetInt("StarLV20"));
-		Assert.Equal(0, PlayerPrefs.GetInt("StarLV21"));
+		Assert.Equal(2, PlayerPrefs.GetInt("StarLV21"));
 	}
 
 	[Fact]
@@ -218,6 +218,10 @@ public class JobTests
 		Assert.InRange(Play.Board.TimeGame, 0, 1);
 		Assert.Contains("[LabelGroup] Level=level 1\n", GameScene.Show());
 		Assert.Equal(6 * 14, Play.Rows().Sum(row => row.Split(' ').Count(cell => cell != ".")));
+		old = Play.Board;
+		Play.Do("escape", "ReplayButton", "wait 2");
+		Assert.NotSame(old, Play.Board);
+		Assert.InRange(Play.Board.TimeGame, 1, 3);
 	}
 
 	[Fact]
@@ -317,6 +321,10 @@ public class JobTests
 		Assert.Null(Play.Hud.GiveLabel.GetComponent<TweenColor>());
 		Play.Do("wait 4");
 		Assert.Equal(text + " ", label.text);
+		Play.Load(null, "2", "0");
+		Play.Hud.GiveLabel.GetComponent<TypewriterEffect>().charsPerSecond = 2;
+		Play.Do("wait 17");
+		Assert.StartsWith("Jo", Play.Hud.GiveLabel.GetComponent<UILabel>().text);
 		Play.Load(null, "1", "0");
 		Assert.False(Play.Hud.GiveLabel.activeSelf);
 	}
